@@ -1,0 +1,36 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps the running score for the current run; Start resets it to zero each time the component
+/// starts.
+/// </summary>
+public class PlayerStats : MonoBehaviour
+{
+	int currentScore;
+	int CurrrentFule;
+	// Use this for initialization
+	void Start () {
+		currentScore = 0;
+		CurrrentFule = 0;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+	public void AddScore(int score){
+		currentScore += score;
+	}
+
+
+	public void AddFule(){
+		CurrrentFule = 0;
+	}
+	public int GetFule(){
+		return CurrrentFule;
+	}
+	public int GetScore(){
+		return currentScore;
+	}
+}
