@@ -11,7 +11,7 @@ public class AddCoinScoreToCanvas : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Rewrites the label every frame, so it needs a Player-tagged object with PlayerStats.
-        gameObject.GetComponent<Text>().text = "X " + GameObject.FindWithTag("Player").GetComponent<PlayerStats>().GetScore().ToString();
+        // Rewrites the label every frame with the run's score, which coins add to.
+        gameObject.GetComponent<Text>().text = "X " + GameController.Instance.GetScore().ToString();
     }
 }

@@ -85,6 +85,6 @@ public class LevelSelection : UIScreen
     {
        
         Singleton<GameManager>.Instance.buttonSound.Play();
-        GameManager.UI.Show(SCREEN_NAME.SELECTION_MENU);
+        GameManager.UI.Show(SCREEN_NAME.MAIN_MENU);
     }
 }

@@ -1,0 +1,10 @@
+// Stand-in for the PlayerPrefsX helper script: booleans kept in PlayerPrefs as 1 or 0; an unset
+// key reads false.
+using UnityEngine;
+
+public static class PlayerPrefsX
+{
+    public static bool GetBool(string name) => PlayerPrefs.GetInt(name) == 1;
+
+    public static void SetBool(string name, bool value) => PlayerPrefs.SetInt(name, value ? 1 : 0);
+}
