@@ -48,7 +48,7 @@ public abstract class SceneTest
     {
         ToMenu();
         Game.mode = mode;
-        PlayerPrefs.SetInt(AppConstants.LEVEL, level);
+        PlayerPrefs.SetInt(AppConstants.LEVEL, System.Math.Max(level, PlayerPrefs.GetInt(AppConstants.LEVEL)));
         Click("MainMenu.OnPlayButton");
         Click("LevelSelection.OnLevelButton1", level.ToString());
         Frame();
