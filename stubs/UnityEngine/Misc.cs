@@ -111,22 +111,17 @@ namespace UnityEngine
         }
     }
 
-    public enum TextureFormat { ARGB32, RGBA32, RFloat }
+    public enum TextureFormat { ARGB32 }
 
-    public enum FilterMode { Point, Bilinear, Trilinear }
+    public enum FilterMode { Bilinear }
 
     public class Texture2D : Object
     {
-        public readonly int width, height;
-        public readonly TextureFormat format;
         public FilterMode filterMode;
         Color[] pixels;
 
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain, bool linear)
         {
-            this.width = width;
-            this.height = height;
-            format = textureFormat;
             pixels = new Color[width * height];
         }
 

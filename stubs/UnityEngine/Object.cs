@@ -104,7 +104,6 @@ namespace UnityEngine
         public override string name { get => gameObject.name; set => gameObject.name = value; }
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public bool CompareTag(string tag) => gameObject.CompareTag(tag);
     }
 
     public class Transform : Component
