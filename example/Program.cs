@@ -71,10 +71,10 @@ public static class Program
                 Click(words[1], words.Length > 2 ? words[2] : null);
                 break;
             case "press":
-                (words[1] == "left" ? leftButton : rightButton).OnPointerDown(new PointerEventData());
+                Button(words[1]).OnPointerDown(new PointerEventData());
                 break;
             case "release":
-                (words[1] == "left" ? leftButton : rightButton).OnPointerUp(new PointerEventData());
+                Button(words[1]).OnPointerUp(new PointerEventData());
                 break;
             case "key":
                 Engine.PressKey(Enum.Parse<KeyCode>(words[1], true));
@@ -94,6 +94,13 @@ public static class Program
         }
         Engine.Frame(Step);
     }
+
+    static PressButton Button(string side) => side switch
+    {
+        "left" => leftButton,
+        "right" => rightButton,
+        _ => throw new ArgumentException("press and release take left or right")
+    };
 
     /// <summary>A button's click: the public method on the active object that holds the component.</summary>
     public static void Click(string target, string argument = null)

@@ -195,7 +195,9 @@ namespace UnityEngine
                 return;
             }
             var o = (GameObject)target;
-            if (o.activeInHierarchy)
+            bool wasActive = o.activeInHierarchy;
+            o.active = false;
+            if (wasActive)
                 Activate(o, false);
             Bury(o);
             o.transform.parent?.children.Remove(o.transform);
