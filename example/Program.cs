@@ -180,12 +180,12 @@ public static class Program
         return o;
     }
 
-    static T Make<T>(string name, Transform parent, bool active = true) where T : Component =>
-        Make(name, parent, active: active).AddComponent<T>();
+    static T Make<T>(string name, Transform parent, Vector3 position = default, string tag = "Untagged", float radius = 0, bool active = true)
+        where T : Component => Make(name, parent, position, tag, radius, active).AddComponent<T>();
 
     static T Screen<T>(SCREEN_NAME screenName, Transform parent) where T : UIScreen
     {
-        T screen = Make<T>(screenName.ToString(), parent, false);
+        T screen = Make<T>(screenName.ToString(), parent, active: false);
         screen.screenName = screenName;
         return screen;
     }
@@ -216,7 +216,7 @@ public static class Program
         GameObject warning = Make("Warning", revivePanel.transform, active: false);
         GameObject warningRewarded = Make("WarningRewarded", revivePanel.transform, active: false);
         GameObject dangerSheet = Make("DangerSheet", hudPanel, active: false);
-        PowerUpTime[] bars = new[] { "MagnetBar", "DoubleCoinsBar", "NosBar" }.Select(n => Make<PowerUpTime>(n, hudPanel, false)).ToArray();
+        PowerUpTime[] bars = new[] { "MagnetBar", "DoubleCoinsBar", "NosBar" }.Select(n => Make<PowerUpTime>(n, hudPanel, active: false)).ToArray();
         foreach (PowerUpTime bar in bars)
             bar.FillAmount = bar.gameObject.AddComponent<Image>();
         GameObject touchLeft = Make("TouchControlsLeft", hudPanel), touchRight = Make("TouchControlsRight", hudPanel);
@@ -289,7 +289,7 @@ public static class Program
         Transform levelsHolder = Make("Levels").transform;
         Level[] levels = Enumerable.Range(1, 10).Select(n =>
         {
-            Level level = Make<Level>("Level" + n, levelsHolder, false);
+            Level level = Make<Level>("Level" + n, levelsHolder, active: false);
             float length = 1200 + 300 * (n - 1);
             level.LevelTime = 40 + 5 * (n - 1);
             level.playerSpawningPoint = Make("SpawnPoint", level.transform, new Vector3(-50, 0, 0)).transform;
@@ -297,18 +297,11 @@ public static class Program
             Make("Finish", level.transform, new Vector3(length, 0, 0), radius: 30).AddComponent<levelComplete>();
             Make("GameOverTrigger", level.transform, new Vector3(length / 3, 0, 27), radius: 4).AddComponent<GameOverTrigger>();
             Make("Bomb", level.transform, new Vector3(length * 2 / 3, 0, -17), "Bomb", 2);
-            Make<EnemyAI>("Shark", level.transform).player = gas.transform;
-            Make<EnemyAi1>("Shark1", level.transform).player = gas.transform;
-            Make<EnemyyAI2>("Shark2", level.transform).player = gas.transform;
-            Make<EnemyyAI3>("Shark3", level.transform).player = gas.transform;
-            Vector3[] places = { new Vector3(length + 2500, 0, 0), new Vector3(length + 1500, 0, -60), new Vector3(length + 1800, 0, 60), new Vector3(length / 2, 0, 80) };
-            for (int s = 0; s < 4; s++)
-            {
-                Transform shark = level.transform.GetChild(level.transform.childCount - 4 + s);
-                shark.localPosition = places[s];
-                shark.gameObject.tag = "Sharks";
-                shark.gameObject.AddComponent<Collider>().radius = 3;
-            }
+            Transform at = level.transform;
+            Make<EnemyAI>("Shark", at, new Vector3(length + 2500, 0, 0), "Sharks", 3).player = gas.transform;
+            Make<EnemyAi1>("Shark1", at, new Vector3(length + 1500, 0, -60), "Sharks", 3).player = gas.transform;
+            Make<EnemyyAI2>("Shark2", at, new Vector3(length + 1800, 0, 60), "Sharks", 3).player = gas.transform;
+            Make<EnemyyAI3>("Shark3", at, new Vector3(length / 2, 0, 80), "Sharks", 3).player = gas.transform;
             return level;
         }).ToArray();
 
@@ -357,8 +350,8 @@ public static class Program
         ThirdPersonCamera follower = Make<ThirdPersonCamera>("ThirdPersonCamera", null);
         (follower.distanceAway, follower.distanceUp, follower.smooth) = (15, 6, 5);
         Make<GameTest>("GameTest", null);
-        Make("Walker").AddComponent<CharacterController>().gameObject.AddComponent<NewBehaviourScript>().speed = 5;
-        Object.FindObjectOfType<NewBehaviourScript>().rotateSpeed = 2;
+        NewBehaviourScript walker = Make<CharacterController>("Walker", null).gameObject.AddComponent<NewBehaviourScript>();
+        (walker.speed, walker.rotateSpeed) = (5, 2);
         new GameObject("TweenLabel", typeof(RectTransform), typeof(TweenTest));
         Make<WalkUpWatcher>("WalkUpWatcher", null);
         Make<Instiat>("Instiat", null).prefab = dock;
