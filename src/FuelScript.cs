@@ -13,6 +13,8 @@ public class FuelScript : MonoBehaviour
     public GameObject WarningRew;
     public GameObject PickupVisual;
     public GameObject fuel;
+    // Every can shares one bar, so only the first can to update in a frame drains it.
+    static int drainedFrame;
 
     private void OnEnable()
     {
@@ -45,8 +47,9 @@ public class FuelScript : MonoBehaviour
         // restarts it.
         if (loadingBar.fillAmount <= 0)
             return;
-        if (loadingBar.fillAmount > 0 && GameManager.Instance.gameStatus == GAME_STATUS.GAME_PLAY)
+        if (loadingBar.fillAmount > 0 && GameManager.Instance.gameStatus == GAME_STATUS.GAME_PLAY && drainedFrame != Time.frameCount)
         {
+            drainedFrame = Time.frameCount;
             // The bar drains at 0.004 per second of scaled time, so a full tank lasts 1 / 0.004 =
             // 250 seconds, and nothing drains while timeScale is 0.
             loadingBar.fillAmount = loadingBar.fillAmount - 0.004f * Time.deltaTime;

@@ -70,10 +70,10 @@ public class Player : MonoBehaviour
         // eulerAngles.y reads in the 0 to 360 range, so both yaw limits must be given in that
         // range.
         if (transform.eulerAngles.y >= RightRotationLimit)
-            transform.eulerAngles = new Vector3(transform.rotation.x, RightRotationLimit, transform.rotation.z);
+            transform.eulerAngles = new Vector3(transform.eulerAngles.x, RightRotationLimit, transform.eulerAngles.z);
 
         if (transform.eulerAngles.y <= LeftRotationLimit)
-            transform.eulerAngles = new Vector3(transform.rotation.x, LeftRotationLimit, transform.rotation.z);
+            transform.eulerAngles = new Vector3(transform.eulerAngles.x, LeftRotationLimit, transform.eulerAngles.z);
     }
 
     public void ChangeCameraView()

@@ -25,7 +25,7 @@ public class PlayerStats : MonoBehaviour
 
 
 	public void AddFule(){
-		CurrrentFule = 0;
+		CurrrentFule++;
 	}
 	public int GetFule(){
 		return CurrrentFule;

@@ -253,6 +253,9 @@ public class JobTests : SceneTest
         Assert.Equal(1, bar.fillAmount, 2);
         Assert.False(can.transform.GetChild(1).gameObject.activeSelf);
         Assert.False(can.GetComponent<FuelScript>().PickupVisual.activeSelf);
+        bar.fillAmount = 0.5f;
+        Frame();
+        Assert.Equal(0.5f - 0.004f * Program.Step, bar.fillAmount, 5);
 
         bar.fillAmount = 0.00001f;
         Frame();

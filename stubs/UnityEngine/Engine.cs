@@ -70,7 +70,7 @@ namespace UnityEngine
         {
             Time.deltaTime = step * Time.timeScale;
             time += Time.deltaTime;
-            frame++;
+            Time.frameCount = ++frame;
             for (bool any = true; any;)
             {
                 any = false;

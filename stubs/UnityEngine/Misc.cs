@@ -12,6 +12,8 @@ namespace UnityEngine
         /// <summary>The host's step times timeScale.</summary>
         public static float deltaTime { get; internal set; }
         public static float timeScale = 1;
+        /// <summary>The number of frames run so far.</summary>
+        public static int frameCount { get; internal set; }
     }
 
     public enum KeyCode { M, S }
