@@ -90,8 +90,7 @@ public class GameController : MonoBehaviour
     {
         score += value;
         // Throws if the GAME_PLAY screen is not a GamePlayUI.
-        GamePlayUI scoreValue = (GamePlayUI) GameManager.UI.GetUI(SCREEN_NAME.GAME_PLAY);
-        scoreValue.UpdateScore(score);
+        ((GamePlayUI) GameManager.UI.GetUI(SCREEN_NAME.GAME_PLAY)).UpdateScore(score);
     }
     public int GetScore()
     {

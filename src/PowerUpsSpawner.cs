@@ -29,7 +29,7 @@ public class PowerUpsSpawner : MonoBehaviour
 			Vector3 tilePosition = new Vector3(tileZValue, 1f, rn);
 
 			// Picks from the first three entries, so PowerUpPrefab needs at least three prefabs.
-			GameObject temp = Instantiate(PowerUpPrefab[Random.Range(0, 3)], tilePosition, Quaternion.identity);
+			Instantiate(PowerUpPrefab[Random.Range(0, 3)], tilePosition, Quaternion.identity);
 			// Moves forward only when a spawn happens, so ticks outside play leave no gap.
 			tileZValue += SpawnDistance;
 

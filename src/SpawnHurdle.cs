@@ -24,8 +24,8 @@ public class SpawnHurdle : MonoBehaviour
 
 
             // X is the advancing spawn distance; Z is a side offset that is re-rolled every frame.
-            Vector3 temp = new Vector3(tileZValue, -2, rn);
-            Instantiate(tilePrefab, temp, Quaternion.identity);
+            Vector3 tilePosition = new Vector3(tileZValue, -2, rn);
+            Instantiate(tilePrefab, tilePosition, Quaternion.identity);
 
             // Each spawn lands 300 units further along: 200, 500, 800 and so on.
             tileZValue += 300;

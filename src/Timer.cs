@@ -22,11 +22,9 @@ public class Timer : MonoBehaviour
             yield return new WaitForSeconds(1f);
             RemainingTime--;
 
-            TimeSpan time = TimeSpan.FromSeconds(RemainingTime);
-            string str = time.ToString();
             // TimeSpan text is hh:mm:ss, so five characters from index 3 give mm:ss. For example,
             // 75 seconds shows 01:15.
-            GUITimer.text = str.Substring(3, 5);
+            GUITimer.text = TimeSpan.FromSeconds(RemainingTime).ToString().Substring(3, 5);
 
             if (RemainingTime == 0 && Singleton<GameManager>.Instance.gameStatus == GAME_STATUS.GAME_PLAY)
             {

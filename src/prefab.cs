@@ -17,7 +17,7 @@ public class prefab : MonoBehaviour
 		{
 			Vector3 tilePosition = new Vector3(tileZValue, -0.3225438f, 0f);
 
-			GameObject temp = Instantiate(tilePrefab[Random.Range(0, tilePrefab.Length)], tilePosition, Quaternion.identity);
+			Instantiate(tilePrefab[Random.Range(0, tilePrefab.Length)], tilePosition, Quaternion.identity);
 			// Each tile is 360 units further along x: 370.5, then 730.5, then 1090.5.
 			tileZValue += 360f;
 		}

@@ -19,7 +19,7 @@ public class prefab2 : MonoBehaviour
 			// Shares prefab's x sequence but sits at height zero.
 			Vector3 tilePosition = new Vector3(tileZValue, 0f, 0f);
 
-			GameObject temp = Instantiate(tilePrefab[Random.Range(0, tilePrefab.Length)], tilePosition, Quaternion.identity);
+			Instantiate(tilePrefab[Random.Range(0, tilePrefab.Length)], tilePosition, Quaternion.identity);
 			tileZValue += 360f;
 
 		}
