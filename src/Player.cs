@@ -84,13 +84,13 @@ public class Player : MonoBehaviour
 
     public void OnTriggerEnter(Collider other)
     {
-        // A bomb ends the run whatever the lives left, after the half-second wait in MyCoroutine.
+        // A bomb ends the run whatever the lives left, after the half-second wait in Explode.
         if (other.gameObject.tag == "Bomb" &&  Singleton<GameManager>.Instance.gameStatus == GAME_STATUS.GAME_PLAY)
         {
            BombExplosion.SetActive(true);
             Handheld.Vibrate();
 
-            StartCoroutine(MyCoroutine());
+            StartCoroutine(Explode());
         }
 
         if (other.gameObject.tag == "Magnet" &&  Singleton<GameManager>.Instance.gameStatus == GAME_STATUS.GAME_PLAY)
@@ -200,7 +200,7 @@ public class Player : MonoBehaviour
         Nos.SetActive(false);
     }
 
-    public IEnumerator MyCoroutine()
+    public IEnumerator Explode()
         {  
             yield return new WaitForSeconds(0.5f);
             Singleton<GameManager>.Instance.gameStatus = GAME_STATUS.GAME_OVER;

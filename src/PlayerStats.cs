@@ -7,11 +7,11 @@ using UnityEngine;
 public class PlayerStats : MonoBehaviour
 {
 	int currentScore;
-	int CurrrentFule;
+	int currentFuel;
 	// Use this for initialization
 	void Start () {
 		currentScore = 0;
-		CurrrentFule = 0;
+		currentFuel = 0;
 	}
 	
 	// Update is called once per frame
@@ -25,10 +25,10 @@ public class PlayerStats : MonoBehaviour
 
 
 	public void AddFule(){
-		CurrrentFule++;
+		currentFuel++;
 	}
 	public int GetFule(){
-		return CurrrentFule;
+		return currentFuel;
 	}
 	public int GetScore(){
 		return currentScore;

@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class magnet : MonoBehaviour
 {
-    GameObject Player;
+    GameObject player;
 
     // Use this for initialization
     void Awake()
     {
         // An object tagged Player must exist when Awake runs.
-        Player = GameObject.FindWithTag("Player");
+        player = GameObject.FindWithTag("Player");
     }
 
     // Update is called once per frame
@@ -16,9 +16,9 @@ public class magnet : MonoBehaviour
     {
         // Within 40 units with the magnet on, Lerp by 10 * deltaTime closes about a sixth of the
         // gap per frame at 60 fps.
-        if (Vector3.Distance(transform.position, Player.transform.position) <= 40 && GameController.Instance.Magnet == true)
+        if (Vector3.Distance(transform.position, player.transform.position) <= 40 && GameController.Instance.Magnet == true)
         {
-            transform.position = Vector3.Lerp(transform.position, Player.transform.position, 10 * Time.deltaTime);
+            transform.position = Vector3.Lerp(transform.position, player.transform.position, 10 * Time.deltaTime);
         }
     }
     
