@@ -24,7 +24,7 @@ namespace UnityEngine
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-        static int suppress, frame, pendingScene = -1;
+        static int suppress, pendingScene = -1;
         static double time;
         internal static int loadedScene;
 
@@ -56,7 +56,7 @@ namespace UnityEngine
             touching.Clear();
             keysDown.Clear();
             axes.Clear();
-            suppress = frame = 0;
+            suppress = 0;
             pendingScene = -1;
             time = 0;
             Time.timeScale = 1;
@@ -70,7 +70,7 @@ namespace UnityEngine
         {
             Time.deltaTime = step * Time.timeScale;
             time += Time.deltaTime;
-            Time.frameCount = ++frame;
+            Time.frameCount++;
             for (bool any = true; any;)
             {
                 any = false;
@@ -289,7 +289,7 @@ namespace UnityEngine
                 LogException(r.owner.GetType().Name + " coroutine", e);
                 return false;
             }
-            r.frame = frame;
+            r.frame = Time.frameCount;
             r.until = r.body.Current is WaitForSeconds w ? time + w.seconds : 0;
             return true;
         }
@@ -301,7 +301,7 @@ namespace UnityEngine
                 // A coroutine stops when its object is deactivated or destroyed.
                 if (r.owner.destroyed || !r.owner.gameObject.activeInHierarchy)
                     routines.Remove(r);
-                else if (r.frame < frame && time + 1e-5 >= r.until && !Step(r))
+                else if (r.frame < Time.frameCount && time + 1e-5 >= r.until && !Step(r))
                     routines.Remove(r);
             }
         }

@@ -12,7 +12,7 @@ namespace UnityEngine
         /// <summary>The host's step times timeScale.</summary>
         public static float deltaTime { get; internal set; }
         public static float timeScale = 1;
-        /// <summary>The number of frames run so far.</summary>
+        /// <summary>The number of frames run so far; like Unity's, it never goes back to 0.</summary>
         public static int frameCount { get; internal set; }
     }
 
